@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class ActiveOnmenu : MonoBehaviour {
+	public GameObject TargetObject;
+	Ch_Joystick P0Componnet;
+
+	// Use this for initialization
+	void Start () {
+		P0Componnet = GameObject.Find ("Player").GetComponent<Ch_Joystick> ();
+	
+	}
+	
+	void OnTriggerEnter2D (Collider2D other) { 
+		if(other.gameObject.CompareTag("Player")) {
+			
+			// The last trigger entered becomes the player's action target.
+			P0Componnet.OnAciton = GetComponent<ActiveOnmenu> ();
+			
+			
+		}
+		
+		
+	}
+
+	void OnTriggerExit2D (Collider2D other) { 
+		if(other.gameObject.CompareTag("Player")) {
+			
+			// Clears only if it still points here, so leaving an older overlapping zone keeps the
+			// newer one.
+			if (P0Componnet.OnAciton == GetComponent<ActiveOnmenu> ())
+				P0Componnet.OnAciton = null;
+			
+			
+		}
+		
+		
+	}
+
+		public void OnMenu(){
+				// Off then on re-runs the target's OnDisable and OnEnable even when it is already
+				// shown.
+				TargetObject.SetActive (false);
+				TargetObject.SetActive (true);
+		}
+		
+	}
