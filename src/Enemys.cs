@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Enemys : MonoBehaviour {
+	public int Damage0;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GetEquipment : MonoBehaviour {
+	public tk2dSprite sprite;
+}

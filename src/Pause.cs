@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Pause : MonoBehaviour {
+	public bool PAUSE;
+
+	void OnClick () {
+		PAUSE = !PAUSE;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PetFire : MonoBehaviour {
+	public int Dam;
+	public int Type;
+}
