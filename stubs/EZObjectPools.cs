@@ -5,16 +5,16 @@ using UnityEngine;
 
 namespace EZObjectPools {
 	public class EZObjectPool : MonoBehaviour {
-		public GameObject Template;
-		public bool AutoResize;
-		public int PoolSize;
+		GameObject template;
+		bool autoResize;
+		int size;
 		public List<GameObject> ObjectList = new List<GameObject> ();
 
 		public static EZObjectPool CreateObjectPool (GameObject template, string name, int size, bool autoResize, bool instantiateImmediate, bool shared) {
 			var pool = new GameObject (name).AddComponent<EZObjectPool> ();
-			pool.Template = template;
-			pool.AutoResize = autoResize;
-			pool.PoolSize = size;
+			pool.template = template;
+			pool.autoResize = autoResize;
+			pool.size = size;
 			if (instantiateImmediate)
 				for (int i = 0; i < size; i++)
 					pool.NewCopy ();
@@ -22,7 +22,7 @@ namespace EZObjectPools {
 		}
 
 		GameObject NewCopy () {
-			var copy = Spawn (Template, transform);
+			var copy = Spawn (template, transform);
 			copy.SetActive (false);
 			ObjectList.Add (copy);
 			return copy;
@@ -30,7 +30,7 @@ namespace EZObjectPools {
 
 		// Activates a free copy there; false when none is free and the pool may not grow.
 		public bool TryGetNextObject (Vector3 position, Quaternion rotation) {
-			var copy = ObjectList.Find (o => !o.activeSelf) ?? (AutoResize || ObjectList.Count < PoolSize ? NewCopy () : null);
+			var copy = ObjectList.Find (o => !o.activeSelf) ?? (autoResize || ObjectList.Count < size ? NewCopy () : null);
 			if (copy == null)
 				return false;
 			copy.transform.position = position;

@@ -8,7 +8,7 @@ public enum MNDialogResult { RATED, REMIND, DECLINED }
 public class MobileNativeRateUs {
 	// The dialog open now, for the host to answer.
 	public static MobileNativeRateUs Shown;
-	public string title, message, yes, later, no, appleId, androidAppUrl;
+	public string title, message, yes, later, no;
 	public event Action<MNDialogResult> OnComplete;
 
 	public MobileNativeRateUs (string title, string message) : this (title, message, "Rate", "Later", "No") { }
@@ -21,13 +21,10 @@ public class MobileNativeRateUs {
 		this.no = no;
 	}
 
-	public void SetAppleId (string id) {
-		appleId = id;
-	}
+	// The store links matter only on a device.
+	public void SetAppleId (string id) { }
 
-	public void SetAndroidAppUrl (string url) {
-		androidAppUrl = url;
-	}
+	public void SetAndroidAppUrl (string url) { }
 
 	public void Start () {
 		Shown = this;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using EZObjectPools;
+using Com.LuisPedroFonseca.ProCamera2D;
 using Xunit;
 
 // The scene is shared, so tests run one at a time.
@@ -218,6 +219,7 @@ public class Tests {
 		Assert.Equal ("Stone Golem", s.BossLabel.text);
 		Assert.True (s.Cine.IsActive);
 		var hud = GameObject.Find ("BossHUD(Clone)");
+		Assert.Equal (4f, hud.transform.position.y);
 		var hits = new[] { s.Weapon, s.Bomb, s.Magic, s.Pet, s.Throw };
 		int n = 0;
 		for (; s.Boss.CurrentHP > 0; n++) {
@@ -260,6 +262,7 @@ public class Tests {
 			Hit (s, s.Weapon);
 			Assert.InRange (10000 - s.Boss.CurrentHP, least, most);
 			Assert.True (crit == 0 || s.Boss.CurrentHP % 2 == 0);
+			Assert.Equal (crit == 0 ? "Light" : "Strong", ProCamera2DShake.Instance.LastPreset);
 		}
 	}
 
