@@ -51,11 +51,10 @@ public class Scene {
 		return Make (name, parent, tag).AddComponent<T> ();
 	}
 
-	ActiveOnmenu Zone (string name, float x) {
+	ActiveOnmenu Zone (string name) {
 		var zone = Add<ActiveOnmenu> (name);
 		zone.TargetObject = Make (name + "Menu", zone.gameObject);
 		zone.TargetObject.AddComponent<Menu> ();
-		zone.transform.position = new Vector3 (x, 0, 0);
 		return zone;
 	}
 
@@ -117,8 +116,8 @@ public class Scene {
 		cam.AddComponent<ProCamera2DShake> ();
 		s.Blur = cam.AddComponent<BlurOptimized> ();
 		cam.AddComponent<BlurOnOff> ().Cine = s.Cine;
-		s.Shop = s.Zone ("Shop", -10);
-		s.Forge = s.Zone ("Forge", -8);
+		s.Shop = s.Zone ("Shop");
+		s.Forge = s.Zone ("Forge");
 		s.Guard = s.Add<Anticheck> ("Guard").gameObject;
 
 		// Prefabs sit outside the scene, under a holder that is never activated.
