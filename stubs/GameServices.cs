@@ -8,7 +8,7 @@ using UnityEngine;
 public class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour, new() {
 	public static T instance {
 		get {
-			return GameObject.all.Select (g => g.GetComponent<T> ()).FirstOrDefault (t => t != null) ?? new GameObject (typeof(T).Name).AddComponent<T> ();
+			return FindObjectsOfType<T> ().FirstOrDefault () ?? new GameObject (typeof(T).Name).AddComponent<T> ();
 		}
 	}
 }
