@@ -29,7 +29,7 @@ s.Shop.gameObject.SendMessage ("OnTriggerEnter2D", s.PlayerCol);
 s.Joy.ActionButton ();
 Console.WriteLine ("action button in the shop, its menu: " + s.Shop.TargetObject.GetComponent<Menu> ().log);
 s.Shop.gameObject.SendMessage ("OnTriggerExit2D", s.PlayerCol);
-Console.WriteLine ("left the shop, action target: " + (s.Joy.OnAciton == null ? "none" : s.Joy.OnAciton.gameObject.name));
+Console.WriteLine ("left the shop, action target: " + (s.Joy.OnAction == null ? "none" : s.Joy.OnAction.gameObject.name));
 
 UICamera.currentScheme = UICamera.ControlScheme.Controller;
 foreach (var item in new[] { s.MapItem1, s.MapItem2 }) {

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class ActiveOnmenu : MonoBehaviour {
 	public GameObject TargetObject;
-	Ch_Joystick P0Componnet;
+	Ch_Joystick P0Component;
 
 	// Use this for initialization
 	void Start () {
-		P0Componnet = GameObject.Find ("Player").GetComponent<Ch_Joystick> ();
+		P0Component = GameObject.Find ("Player").GetComponent<Ch_Joystick> ();
 	
 	}
 	
@@ -14,7 +14,7 @@ public class ActiveOnmenu : MonoBehaviour {
 		if(other.gameObject.CompareTag("Player")) {
 			
 			// The last trigger entered becomes the player's action target.
-			P0Componnet.OnAciton = GetComponent<ActiveOnmenu> ();
+			P0Component.OnAction = GetComponent<ActiveOnmenu> ();
 			
 			
 		}
@@ -27,8 +27,8 @@ public class ActiveOnmenu : MonoBehaviour {
 			
 			// Clears only if it still points here, so leaving an older overlapping zone keeps the
 			// newer one.
-			if (P0Componnet.OnAciton == GetComponent<ActiveOnmenu> ())
-				P0Componnet.OnAciton = null;
+			if (P0Component.OnAction == GetComponent<ActiveOnmenu> ())
+				P0Component.OnAction = null;
 			
 			
 		}

@@ -61,7 +61,7 @@ public class Tests {
 		s.Joy.ActionButton ();
 		Assert.Equal ("+-+", Log (s.Shop));
 		s.Shop.gameObject.SendMessage ("OnTriggerExit2D", s.PlayerCol);
-		Assert.Null (s.Joy.OnAciton);
+		Assert.Null (s.Joy.OnAction);
 		s.Joy.ActionButton ();
 		Assert.Equal ("+-+", Log (s.Shop));
 	}
@@ -74,7 +74,7 @@ public class Tests {
 		s.Forge.gameObject.SendMessage ("OnTriggerEnter2D", s.PlayerCol);
 		s.Shop.gameObject.SendMessage ("OnTriggerExit2D", s.PlayerCol);
 		s.Shop.gameObject.SendMessage ("OnTriggerEnter2D", s.Weapon);
-		Assert.Same (s.Forge, s.Joy.OnAciton);
+		Assert.Same (s.Forge, s.Joy.OnAction);
 		s.Joy.ActionButton ();
 		Assert.Equal ("+", Log (s.Shop));
 		Assert.Equal ("+-+", Log (s.Forge));
