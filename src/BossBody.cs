@@ -244,7 +244,7 @@ public class BossBody : MonoBehaviour {
 			C0.ShakeType(1);
 			mText2.Add(DD.ToString(), Color.white, 0f);
 		}
-		HPbar.value = (float)CurrentHP/(float) EnemyHP;
+		HPbar.value = (float)CurrentHP/EnemyHP;
 		// Every caller requires CurrentHP > 0, so Dead runs once per life. Knockback still applies
 		// on the killing hit.
 		if(CurrentHP <= 0)
@@ -349,9 +349,8 @@ public class BossBody : MonoBehaviour {
 	
 				if (other.gameObject.CompareTag ("Weapon") && hitbool == false && CurrentHP >0) {
 						
-								int temp = Random.Range (0, 100);
 								// rCrit is a percentage: with 25, rolls 0 to 24 are critical.
-								if (temp >= DM.rCrit) {
+								if (Random.Range (0, 100) >= DM.rCrit) {
 
 									// With d = DEF - PEN, the factor is (4000 + d) / (4000 + 10d).
 									// d = 0 gives 1, and d = 400 gives 4400 / 8000 = 0.55. Then a
@@ -393,7 +392,7 @@ public class BossBody : MonoBehaviour {
 		if(dropname1 != string.Empty){
 			if(Random.Range(0,100)<Droprate){
 			
-				GameObject thecube = (GameObject)Instantiate(ITEM, myTransform.position+Up3pos , Quaternion.identity) as GameObject;
+				GameObject thecube = Instantiate(ITEM, myTransform.position+Up3pos , Quaternion.identity) as GameObject;
 				thecube.GetComponent<GetEquipment>().sprite.SetSprite(dropname1);
 			
 			}
@@ -402,7 +401,7 @@ public class BossBody : MonoBehaviour {
 		if(dropname2 != string.Empty){
 			if(Random.Range(0,100)<Droprate){
 			
-				GameObject thecube = (GameObject) Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
+				GameObject thecube = Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
 				thecube.GetComponent<GetEquipment>().sprite.SetSprite(dropname2);
 				
 			}
@@ -411,7 +410,7 @@ public class BossBody : MonoBehaviour {
 		if(dropname3 != string.Empty){
 			if(Random.Range(0,100)<Droprate){
 			
-				GameObject thecube = (GameObject)Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
+				GameObject thecube = Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
 				thecube.GetComponent<GetEquipment>().sprite.SetSprite(dropname3);
 				
 			}
@@ -420,7 +419,7 @@ public class BossBody : MonoBehaviour {
 		if(dropname4 != string.Empty){
 			if(Random.Range(0,100)<Droprate){
 			
-				GameObject thecube = (GameObject)Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
+				GameObject thecube = Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
 				thecube.GetComponent<GetEquipment>().sprite.SetSprite(dropname4);
 				
 			}
@@ -429,7 +428,7 @@ public class BossBody : MonoBehaviour {
 		if(dropname5 != string.Empty){
 			if(Random.Range(0,100)<Droprate){
 			
-				GameObject thecube = (GameObject)Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
+				GameObject thecube = Instantiate(ITEM, myTransform.position+Up3pos, Quaternion.identity) as GameObject;
 				thecube.GetComponent<GetEquipment>().sprite.SetSprite(dropname5);
 			
 			}
