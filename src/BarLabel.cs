@@ -40,7 +40,7 @@ public class BarLabel : MonoBehaviour {
 			// Bar2 lags behind as a damage trail, dropping 0.005 per step, so a 0.1 loss fades
 			// over 20 steps.
 			if(Bar2.value > Bar.value)
-				Bar2.value -= 5E-3F;
+				Bar2.value -= 0.005f;
 			else 
 				Bar2.value = Bar.value;
 			

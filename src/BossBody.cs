@@ -252,7 +252,7 @@ public class BossBody : MonoBehaviour {
 		
 		if (BackPow != 0) {
 			// Clears velocity so knockback does not stack with current motion.
-			myRigid2d.velocity = new Vector2(0, 0);
+			myRigid2d.velocity = Vector2.zero;
 			// The roll of 1 to 4 makes the force 1.25x to 2x: 400 gives 500 to 800.
 			float POWW = BackPow + (BackPow * 0.25f) * Random.Range (1, 5);
 			myRigid2d.AddForce (Vector3.up * UpPow);
